@@ -69,9 +69,9 @@ for (int frame = 0; Application.loadedLevelName == null && frame < 3000; frame++
 	// Bodies fall and move, balloons leave below the boundary, the floor and the wall stop the player.
 	foreach (var o in Engine.objects.Where(o => o.activeSelf && o.GetComponent<Rigidbody2D>()).ToList())
 	{
-		var v = o.GetComponent<Rigidbody2D>().velocity;
-		if (o != thrower) o.GetComponent<Rigidbody2D>().velocity.y = v.y -= 30 * Time.deltaTime;
-		o.transform.position = new Vector3(o.transform.position.x + v.x * Time.deltaTime, o.transform.position.y + v.y * Time.deltaTime);
+		var rb = o.GetComponent<Rigidbody2D>();
+		if (o != thrower) rb.velocity.y -= 30 * Time.deltaTime;
+		o.transform.position = new Vector3(o.transform.position.x + rb.velocity.x * Time.deltaTime, o.transform.position.y + rb.velocity.y * Time.deltaTime);
 		if (o.transform.position.y < -3) boundary.SendMessage("OnTriggerExit2D", o.GetComponent<Collider2D>());
 	}
 	var p = player.transform.position;
