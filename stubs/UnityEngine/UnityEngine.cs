@@ -16,8 +16,8 @@ namespace UnityEngine
 
 	public struct Vector3
 	{
-		public float x, y, z;
-		public Vector3(float x, float y, float z = 0) { this.x = x; this.y = y; this.z = z; }
+		public float x, y;
+		public Vector3(float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 	}
 
@@ -101,7 +101,7 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation;
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale = new Vector3(1, 1);
 	}
 
 	public class Behaviour : Component
@@ -116,12 +116,12 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1;
 
+		// A body of mass 1: the force over one time step is added to the velocity.
 		public void AddForce(Vector2 force)
 		{
-			velocity.x += force.x / mass * Time.deltaTime;
-			velocity.y += force.y / mass * Time.deltaTime;
+			velocity.x += force.x * Time.deltaTime;
+			velocity.y += force.y * Time.deltaTime;
 		}
 	}
 
