@@ -51,10 +51,10 @@ public class PlayerController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any trigger the player enters counts as a hit and is destroyed, not only balloons.
+	/// A balloon the player enters counts as a hit and is destroyed; other triggers are left alone.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other)
-	{failure = true; Destroy (other.gameObject); }
+	{if (other.GetComponent<WaterballonBlueToss>()) {failure = true; Destroy (other.gameObject);} }
 
 
 	void Update ()

@@ -21,7 +21,7 @@ public class SpeechCutsceneStep2 : MonoBehaviour {
 	
 	void FixedUpdate () {
 		// The bubble appears only after the barrage has been survived.
-		if(speachBubble.activeSelf == false && PlayerController.success ==true)
+		if(cutscene == true && speachBubble.activeSelf == false && PlayerController.success ==true)
 				{Activate ();}
 		if(speachBubble.activeSelf == true)
 		{Invoke ("Deactivate", delay);

@@ -124,6 +124,8 @@ public class ThrowerTests : SceneTest
 	static GameObject Prefab(string colour)
 	{
 		var prefab = Make(colour);
+		prefab.AddComponent<Rigidbody2D>();
+		prefab.AddComponent<WaterballonBlueToss>();
 		prefab.SetActive(false);
 		return prefab;
 	}
@@ -189,7 +191,11 @@ public class ThrowerTests : SceneTest
 		player.AddComponent<PlayerController>().groundCheck = player.transform;
 		Engine.Run(0.1f);
 		Assert.Equal(8, Balloons());
-		Enter(player, Engine.objects.Last());
+		var exit = Make("Exit");
+		Enter(player, exit);
+		Assert.False(PlayerController.failure);
+		Assert.True(InScene(exit));
+		Enter(player, Engine.objects.Last(o => o.name.EndsWith("(Clone)")));
 		Assert.True(PlayerController.failure);
 		Engine.Run(2);
 		Assert.Equal(7, Balloons());
@@ -233,6 +239,14 @@ public class CutsceneTests : SceneTest
 {
 	GameObject bubble;
 
+	// Sees the bubble between the physics step and the due invokes, as a drawn frame would.
+	class Watch : MonoBehaviour
+	{
+		public GameObject bubble;
+		public bool shown;
+		void Update() => shown |= bubble.activeSelf;
+	}
+
 	public CutsceneTests() => bubble = Make("Bubble");
 
 	[Fact]
@@ -261,6 +275,10 @@ public class CutsceneTests : SceneTest
 		Assert.False(SpeechCutsceneStep2.cutscene);
 		Engine.Run(1.1f);
 		Assert.False(bubble.activeSelf);
+		var watch = Make("Watch").AddComponent<Watch>();
+		watch.bubble = bubble;
+		Engine.Run(1);
+		Assert.False(watch.shown);
 	}
 
 	[Fact]
