@@ -7,7 +7,7 @@ public class NPCmovement : MonoBehaviour
 	private bool facingLeft;
 	public float countdown = 10f;
 	public float countdown2 = 17.5f;
-	private int i;  
+	private int stepsWalked;  
 	public int timer;
 
 	
@@ -25,7 +25,7 @@ public class NPCmovement : MonoBehaviour
 	private float nextFireo;
 	private float nextFirep;
 	public static bool readyUp;
-	private float face;
+	private float speed;
 	
 	
 	
@@ -81,14 +81,14 @@ public class NPCmovement : MonoBehaviour
 	{
 		// After countdown2 reaches 1 the character starts walking at pace.
 		if (countdown2 <= 1f)
-		{face = pace;}
-		GetComponent<Rigidbody2D>().velocity = new Vector2 (face,GetComponent<Rigidbody2D>().velocity.y);
+		{speed = pace;}
+		GetComponent<Rigidbody2D>().velocity = new Vector2 (speed,GetComponent<Rigidbody2D>().velocity.y);
 		
-		// i counts physics steps spent walking; once it reaches timer the character stops and the
-		// barrage starts.
-		if(i >= timer && PlayerController.success == false)
-		{pace = 0;face = 0; readyUp = true;}
-		else if (i < timer && face == pace){ i++;}
+		// stepsWalked counts physics steps spent walking; once it reaches timer the character stops
+		// and the barrage starts.
+		if(stepsWalked >= timer && PlayerController.success == false)
+		{pace = 0;speed = 0; readyUp = true;}
+		else if (stepsWalked < timer && speed == pace){ stepsWalked++;}
 
 		// A pace of zero counts as facing left, so stopping turns the sprite left.
 		if(pace <= 0 && !facingLeft)
